@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SmoothFollow2D : MonoBehaviour
+{
+    public Transform target;
+
+    public float smoothTime = 0.3f;
+
+    private Transform thisTransform;
+
+    private Vector2 velocity;
+
+    public virtual void Start()
+    {
+        thisTransform = transform;
+    }
+
+    public virtual void Update()
+    {
+        if (2 != Globals.GameStarted)
+        {
+            float x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x + 2, ref velocity.x, smoothTime);
+            Vector3 position = thisTransform.position;
+            float num;
+            float x2 = num = x;
+            Vector3 vector;
+            Vector3 position2 = vector = position;
+            vector.x = num;
+            thisTransform.position = position2 = vector;
+        }
+    }
+}
