@@ -243,6 +243,7 @@ namespace UnityEngine
             timers.Clear();
             Time.time = 0;
             PlayerPrefs.values.Clear();
+            Application.openedURL = null;
         }
     }
 }
