@@ -21,24 +21,17 @@ public class BallController : MonoBehaviour
 
     public virtual void OnTriggerEnter2D(Collider2D thing)
     {
-        GameObject gameObject2;
-
         if (thing.tag == "Ground")
         {
-            int num = 0;
             Vector2 velocity = gameObject.GetComponent<Rigidbody2D>().velocity;
-            float num2;
-            float result = num2 = (float)num;
-            Vector2 vector;
-            Vector2 velocity2 = vector = velocity;
-            vector.y = num2;
-            gameObject.GetComponent<Rigidbody2D>().velocity = velocity2 = vector;
+            velocity.y = 0;
+            gameObject.GetComponent<Rigidbody2D>().velocity = velocity;
             Grounded = 0;
         }
 
         if (thing.tag == "Spike" || thing.tag == "BallKiller")
         {
-            gameObject2 = (GameObject)UnityEngine.Object.Instantiate(PopBall, gameObject.transform.position, Quaternion.identity);
+            UnityEngine.Object.Instantiate(PopBall, gameObject.transform.position, Quaternion.identity);
             UnityEngine.Object.Destroy(gameObject);
             Globals.GameStarted = 2;
         }
@@ -57,7 +50,7 @@ public class BallController : MonoBehaviour
 
         if (Input.GetMouseButton(0) && Globals.GameStarted == 1 && 0 == Grounded)
         {
-            gameObject.GetComponent<Rigidbody2D>().AddForce(transform.up * (float)JumpPower);
+            gameObject.GetComponent<Rigidbody2D>().AddForce(transform.up * JumpPower);
             GetComponent<AudioSource>().Play();
             Grounded = 1;
         }
