@@ -23,12 +23,8 @@ public class SmoothFollow2D : MonoBehaviour
         {
             float x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x + 2, ref velocity.x, smoothTime);
             Vector3 position = thisTransform.position;
-            float num;
-            float x2 = num = x;
-            Vector3 vector;
-            Vector3 position2 = vector = position;
-            vector.x = num;
-            thisTransform.position = position2 = vector;
+            position.x = x;
+            thisTransform.position = position;
         }
     }
 }
