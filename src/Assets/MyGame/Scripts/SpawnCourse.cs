@@ -13,7 +13,7 @@ public class SpawnCourse : MonoBehaviour
     public virtual void Start()
     {
         number = UnityEngine.Random.Range(0, AmountOfSections);
-        GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Section[number], gameObject.transform.position, Quaternion.identity);
+        UnityEngine.Object.Instantiate(Section[number], gameObject.transform.position, Quaternion.identity);
     }
 
     public virtual void Update()
@@ -22,14 +22,10 @@ public class SpawnCourse : MonoBehaviour
         {
             Globals.SpawnNew = 0;
             Vector3 position = transform.position;
-            float num;
-            float x = num = transform.position.x + 32;
-            Vector3 vector;
-            Vector3 position2 = vector = position;
-            vector.x = num;
-            transform.position = position2 = vector;
+            position.x += 32;
+            transform.position = position;
             number = UnityEngine.Random.Range(0, AmountOfSections);
-            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Section[number], gameObject.transform.position, Quaternion.identity);
+            UnityEngine.Object.Instantiate(Section[number], gameObject.transform.position, Quaternion.identity);
         }
     }
 }
