@@ -10,7 +10,7 @@ public class MusicLooper : MonoBehaviour
             UnityEngine.Object.Destroy(gameObject);
 
         if (Application.loadedLevelName != "Race")
-            UnityEngine.Object.DontDestroyOnLoad(gameObject.transform.gameObject);
+            UnityEngine.Object.DontDestroyOnLoad(gameObject);
     }
 
     public virtual void Update()
